@@ -44,8 +44,8 @@ public class zAds : MonoBehaviour {
     }
     public void ShowBanner()
     {
-        banner.Show();
         RequestBanner();
+        banner.Show();
     }
     private void RequestInterstitial()
     {
