@@ -125,13 +125,14 @@ public bool chenar;
 
     public void ChenarPress()
     {
+        StopCoroutine("ChenarTimer");
         chenar = true;
 
     }
 
     public void ChenarNotPress()
     {
-        StartCoroutine(ChenarTimer());
+        StartCoroutine("ChenarTimer");
 
 
     }

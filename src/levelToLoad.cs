@@ -27,6 +27,7 @@ public class levelToLoad : MonoBehaviour
     public GameObject intro;
     public Text levelUI;
     public bool level1;
+    private bool deadWaiting;
     /// <summary>
     /// The static fields outlive scene loads, so Start resets the per-run flags for each scene.
     /// </summary>
@@ -132,7 +133,8 @@ public class levelToLoad : MonoBehaviour
         {
             canvBG.SetActive(true);
             start = false;
-            StartCoroutine(DeadWait());
+            if (deadWaiting == false) StartCoroutine(DeadWait());
+            deadWaiting = true;
         }
        
         if (zDestroy1.inSceene == true)

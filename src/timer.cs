@@ -112,22 +112,22 @@ public class timer : MonoBehaviour
 
     void Update()
     {
-        // Minutes come from integer division and seconds from the float remainder rounded by "00",
-        // e.g. 125.4 gives "02:05".
-        string minutes = ((int)currTime / 60).ToString("00");
-        string seconds = (currTime % 60).ToString("00");
+        // Minutes and seconds both come from the time rounded to whole seconds, e.g. 125.4 gives
+        // "02:05" and 59.6 gives "01:00".
+        string minutes = (Mathf.RoundToInt(currTime) / 60).ToString("00");
+        string seconds = (Mathf.RoundToInt(currTime) % 60).ToString("00");
         timertext.text = minutes + ":" + seconds;
 
-        string minutesR = ((int)bestTime / 60).ToString("00");
-        string secondsR = (bestTime % 60).ToString("00");
+        string minutesR = (Mathf.RoundToInt(bestTime) / 60).ToString("00");
+        string secondsR = (Mathf.RoundToInt(bestTime) % 60).ToString("00");
         recordtext.text = "Level Record:" +  minutesR + ":" + secondsR;
 
-        string minutesF = ((int)finalTime / 60).ToString("00");
-        string secondsF = (finalTime % 60).ToString("00");
+        string minutesF = (Mathf.RoundToInt(finalTime) / 60).ToString("00");
+        string secondsF = (Mathf.RoundToInt(finalTime) % 60).ToString("00");
         finaltext.text = "Level Final:" + minutesF + ":" + secondsF;
 
-        string minutesTotal = ((int)totalTime / 60).ToString("00");
-        string secondsTotal = (totalTime % 60).ToString("00");
+        string minutesTotal = (Mathf.RoundToInt(totalTime) / 60).ToString("00");
+        string secondsTotal = (Mathf.RoundToInt(totalTime) % 60).ToString("00");
         totaltext.text = "Total Time:" + minutesTotal + ":" + secondsTotal;
 
         Invoke("SetTotalTime", 2);
@@ -235,9 +235,9 @@ public class timer : MonoBehaviour
         float CureentTime15 = PlayerPrefs.GetFloat("curentTime15");
         float CureentTime16 = PlayerPrefs.GetFloat("curentTime16");
 
-        // The product overflows for large times: sixteen 300-second records make about 4e39, above
-        // float's maximum, giving infinity. Infinity is still nonzero, so the check passes.
-        if (CureentTime1*CureentTime2*CureentTime3*CureentTime4*CureentTime5*CureentTime6*CureentTime7*CureentTime8*CureentTime9*CureentTime10*CureentTime11*CureentTime12*CureentTime13*CureentTime14*CureentTime15*CureentTime16 != 0)
+        // The product is taken in double, which float records can't overflow, so it is zero
+        // exactly when a record is missing.
+        if ((double)CureentTime1*CureentTime2*CureentTime3*CureentTime4*CureentTime5*CureentTime6*CureentTime7*CureentTime8*CureentTime9*CureentTime10*CureentTime11*CureentTime12*CureentTime13*CureentTime14*CureentTime15*CureentTime16 != 0)
         {
             totalTime = CureentTime1 + CureentTime2 + CureentTime3 + CureentTime4 + CureentTime5 + CureentTime6 + CureentTime7 + CureentTime8 + CureentTime9 + CureentTime10 + CureentTime11 + CureentTime12 + CureentTime13 + CureentTime14 + CureentTime15 + CureentTime16;
             PlayerPrefs.SetFloat("curentTimeTotal", totalTime);
@@ -252,68 +252,68 @@ public class timer : MonoBehaviour
     void BestTimeOverLevels()
     {
         // Minutes here are not padded and seconds use "f0", e.g. 65 s shows as "1:5".
-        string minutes1 = ((int)PlayerPrefs.GetFloat("curentTime1") / 60).ToString();
-        string seconds1 = (PlayerPrefs.GetFloat("curentTime1") % 60).ToString("f0");
+        string minutes1 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime1")) / 60).ToString();
+        string seconds1 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime1")) % 60).ToString("f0");
         timertext1.text = minutes1 + ":" + seconds1;
 
-        string minutes2 = ((int)PlayerPrefs.GetFloat("curentTime2") / 60).ToString();
-        string seconds2 = (PlayerPrefs.GetFloat("curentTime2") % 60).ToString("f0");
+        string minutes2 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime2")) / 60).ToString();
+        string seconds2 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime2")) % 60).ToString("f0");
         timertext2.text = minutes2 + ":" + seconds2;
 
-        string minutes3 = ((int)PlayerPrefs.GetFloat("curentTime3") / 60).ToString();
-        string seconds3 = (PlayerPrefs.GetFloat("curentTime3") % 60).ToString("f0");
+        string minutes3 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime3")) / 60).ToString();
+        string seconds3 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime3")) % 60).ToString("f0");
         timertext3.text = minutes3 + ":" + seconds3;
 
-        string minutes4 = ((int)PlayerPrefs.GetFloat("curentTime4") / 60).ToString();
-        string seconds4 = (PlayerPrefs.GetFloat("curentTime4") % 60).ToString("f0");
+        string minutes4 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime4")) / 60).ToString();
+        string seconds4 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime4")) % 60).ToString("f0");
         timertext4.text = minutes4 + ":" + seconds4;
 
-        string minutes5 = ((int)PlayerPrefs.GetFloat("curentTime5") / 60).ToString();
-        string seconds5 = (PlayerPrefs.GetFloat("curentTime5") % 60).ToString("f0");
+        string minutes5 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime5")) / 60).ToString();
+        string seconds5 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime5")) % 60).ToString("f0");
         timertext5.text = minutes5 + ":" + seconds5;
 
-        string minutes6 = ((int)PlayerPrefs.GetFloat("curentTime6") / 60).ToString();
-        string seconds6 = (PlayerPrefs.GetFloat("curentTime6") % 60).ToString("f0");
+        string minutes6 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime6")) / 60).ToString();
+        string seconds6 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime6")) % 60).ToString("f0");
         timertext6.text = minutes6 + ":" + seconds6;
 
-        string minutes7 = ((int)PlayerPrefs.GetFloat("curentTime7") / 60).ToString();
-        string seconds7 = (PlayerPrefs.GetFloat("curentTime7") % 60).ToString("f0");
+        string minutes7 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime7")) / 60).ToString();
+        string seconds7 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime7")) % 60).ToString("f0");
         timertext7.text = minutes7 + ":" + seconds7;
 
-        string minutes8 = ((int)PlayerPrefs.GetFloat("curentTime8") / 60).ToString();
-        string seconds8 = (PlayerPrefs.GetFloat("curentTime8") % 60).ToString("f0");
+        string minutes8 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime8")) / 60).ToString();
+        string seconds8 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime8")) % 60).ToString("f0");
         timertext8.text = minutes8 + ":" + seconds8;
 
-        string minutes9 = ((int)PlayerPrefs.GetFloat("curentTime9") / 60).ToString();
-        string seconds9 = (PlayerPrefs.GetFloat("curentTime9") % 60).ToString("f0");
+        string minutes9 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime9")) / 60).ToString();
+        string seconds9 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime9")) % 60).ToString("f0");
         timertext9.text = minutes9 + ":" + seconds9;
 
-        string minutes10 = ((int)PlayerPrefs.GetFloat("curentTime10") / 60).ToString();
-        string seconds10 = (PlayerPrefs.GetFloat("curentTime10") % 60).ToString("f0");
+        string minutes10 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime10")) / 60).ToString();
+        string seconds10 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime10")) % 60).ToString("f0");
         timertext10.text = minutes10 + ":" + seconds10;
 
-        string minutes11 = ((int)PlayerPrefs.GetFloat("curentTime11") / 60).ToString();
-        string seconds11 = (PlayerPrefs.GetFloat("curentTime11") % 60).ToString("f0");
+        string minutes11 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime11")) / 60).ToString();
+        string seconds11 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime11")) % 60).ToString("f0");
         timertext11.text = minutes11 + ":" + seconds11;
 
-        string minutes12 = ((int)PlayerPrefs.GetFloat("curentTime12") / 60).ToString();
-        string seconds12 = (PlayerPrefs.GetFloat("curentTime12") % 60).ToString("f0");
+        string minutes12 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime12")) / 60).ToString();
+        string seconds12 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime12")) % 60).ToString("f0");
         timertext12.text = minutes12 + ":" + seconds12;
 
-        string minutes13 = ((int)PlayerPrefs.GetFloat("curentTime13") / 60).ToString();
-        string seconds13 = (PlayerPrefs.GetFloat("curentTime13") % 60).ToString("f0");
+        string minutes13 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime13")) / 60).ToString();
+        string seconds13 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime13")) % 60).ToString("f0");
         timertext13.text = minutes13 + ":" + seconds13;
 
-        string minutes14 = ((int)PlayerPrefs.GetFloat("curentTime14") / 60).ToString();
-        string seconds14 = (PlayerPrefs.GetFloat("curentTime14") % 60).ToString("f0");
+        string minutes14 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime14")) / 60).ToString();
+        string seconds14 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime14")) % 60).ToString("f0");
         timertext14.text = minutes14 + ":" + seconds14;
 
-        string minutes15 = ((int)PlayerPrefs.GetFloat("curentTime15") / 60).ToString();
-        string seconds15 = (PlayerPrefs.GetFloat("curentTime15") % 60).ToString("f0");
+        string minutes15 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime15")) / 60).ToString();
+        string seconds15 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime15")) % 60).ToString("f0");
         timertext15.text = minutes15 + ":" + seconds15;
 
-        string minutes16 = ((int)PlayerPrefs.GetFloat("curentTime16") / 60).ToString();
-        string seconds16 = (PlayerPrefs.GetFloat("curentTime16") % 60).ToString("f0");
+        string minutes16 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime16")) / 60).ToString();
+        string seconds16 = (Mathf.RoundToInt(PlayerPrefs.GetFloat("curentTime16")) % 60).ToString("f0");
         timertext16.text = minutes16 + ":" + seconds16;
 
     }

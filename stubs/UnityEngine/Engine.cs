@@ -23,12 +23,12 @@ namespace UnityEngine
         internal static readonly List<Pending> invokes = new List<Pending>();
         internal static double clock, realClock;
         internal static object pendingScene;
-        static readonly List<Routine> routines = new List<Routine>();
+        internal static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<object, (int index, string name, Action build)> scenes = new Dictionary<object, (int, string, Action)>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static long frame;
 
-        internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double until; public long frame; }
+        internal class Routine { public MonoBehaviour owner; public string name; public IEnumerator body; public double until; public long frame; }
         internal class Pending { public MonoBehaviour owner; public string method; public double at; }
 
         /// <summary>Host: registers the builder of a scene under its build index and name.</summary>

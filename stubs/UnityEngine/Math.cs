@@ -106,5 +106,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Sign(float f) => f >= 0 ? 1 : -1;
+        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 }

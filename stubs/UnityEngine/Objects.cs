@@ -82,6 +82,12 @@ namespace UnityEngine
         /// <summary>Runs the routine to its first yield now; the frame loop resumes it.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Routine { owner = this, body = routine });
 
+        /// <summary>Starts the named coroutine of this script; StopCoroutine stops it by that name.</summary>
+        public void StartCoroutine(string methodName) => Engine.Resume(new Engine.Routine { owner = this, name = methodName,
+            body = (IEnumerator)GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null) });
+
+        public void StopCoroutine(string methodName) => Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName);
+
         /// <summary>Calls the named method of this script after the given scaled time.</summary>
         public void Invoke(string methodName, float time) =>
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Engine.clock + time });
