@@ -180,7 +180,6 @@ public class gameMenu : MonoBehaviour {
 		    logo.SetActive (true);
 		    poster.SetActive (false);
 		    press.SetActive (false);
-            float total = PlayerPrefs.GetFloat("curentTime1");
 
             // first is 1 after MainMenu and 0 after Exit. Returning from a level therefore skips
             // the logo wait and the poster.
@@ -591,7 +590,7 @@ public class gameMenu : MonoBehaviour {
 	IEnumerator LoadNext()
 	{
 
-		musicClip.volume = musicClip.volume = 0;
+		musicClip.volume = 0;
         start.Stop();
         start.Play();
 
