@@ -104,8 +104,7 @@ public class levelToLoad : MonoBehaviour
         // The timer reads this value after a short delay and subtracts 1 to get the current
         // scene's record key.
         nrLevelTimer = Level;
-        string levelUItext = "LEVEL  " + Level;
-        levelUI.GetComponent<Text>().text = levelUItext;
+        levelUI.text = "LEVEL  " + Level;
         Color blackColor = black.color;
         blackColor.a = alpha;
         black.color = blackColor;
