@@ -1,9 +1,10 @@
 using UnityEngine;
+using GoogleMobileAds.Api;
 
 public class zAds : MonoBehaviour {
 
-    private GoogleMobileAds.Api.BannerView banner;
-    private GoogleMobileAds.Api.InterstitialAd interstitial;
+    private BannerView banner;
+    private InterstitialAd interstitial;
     private string bannerId = "ca-app-pub-0000000000000000/0000000000";
     private string intertitialId = "ca-app-pub-0000000000000000/0000000000";
     public bool isShowing;
@@ -38,8 +39,8 @@ public class zAds : MonoBehaviour {
     }
     private void RequestBanner()
     {
-        banner = new GoogleMobileAds.Api.BannerView(bannerId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Top);
-        GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
+        banner = new BannerView(bannerId, AdSize.Banner, AdPosition.Top);
+        AdRequest request = new AdRequest.Builder().Build();
         banner.LoadAd(request);
     }
     public void ShowBanner()
@@ -49,8 +50,8 @@ public class zAds : MonoBehaviour {
     }
     private void RequestInterstitial()
     {
-        interstitial = new GoogleMobileAds.Api.InterstitialAd(intertitialId);
-        GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
+        interstitial = new InterstitialAd(intertitialId);
+        AdRequest request = new AdRequest.Builder().Build();
         interstitial.LoadAd(request);
     }
     public void ShowInterstitial()
