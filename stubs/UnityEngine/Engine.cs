@@ -117,12 +117,19 @@ namespace UnityEngine
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>Calls a message by name, private or public, as Unity does; a script's exception goes to the log.</summary>
+        /// <summary>A script's method by name, private or public, as Unity finds messages and named coroutines.</summary>
+        internal static MethodInfo Method(MonoBehaviour target, string name)
+        {
+            var key = (target.GetType(), name);
+            if (!methods.TryGetValue(key, out var m))
+                methods[key] = m = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return m;
+        }
+
+        /// <summary>Calls a message by name; a script's exception goes to the log.</summary>
         static void Send(MonoBehaviour target, string message, object argument)
         {
-            var key = (target.GetType(), message);
-            if (!methods.TryGetValue(key, out var m))
-                methods[key] = m = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var m = Method(target, message);
             if (m == null) return;
             try { m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { argument }); }
             catch (TargetInvocationException e) { Debug.Log(e.InnerException); }

@@ -84,7 +84,7 @@ namespace UnityEngine
 
         /// <summary>Starts the named coroutine of this script; StopCoroutine stops it by that name.</summary>
         public void StartCoroutine(string methodName) => Engine.Resume(new Engine.Routine { owner = this, name = methodName,
-            body = (IEnumerator)GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null) });
+            body = (IEnumerator)Engine.Method(this, methodName).Invoke(this, null) });
 
         public void StopCoroutine(string methodName) => Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName);
 
